@@ -1,0 +1,6 @@
+/// <summary>
+/// Indexes into CustomSoundManager's songs.
+/// </summary>
+public enum CustomSongEntry
+{
+}
