@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,8 +19,11 @@ public abstract class SceneTest
     protected SceneTest()
     {
         PlayerPrefs.DeleteAll();
+        IAP.androidPurchasedItems.Clear();
         Console.SetOut(this.output);
     }
+
+    protected int Count(string line) => this.output.ToString().Split('\n').Count(l => l.TrimEnd() == line);
 
     protected static string TextOf(Scene scene, string name) => scene.Find(name).GetComponent<Text>().text;
 }
