@@ -215,7 +215,7 @@ public class Scene
             }
             if (o.GetComponent<MeshRenderer>())
             {
-                Console.WriteLine(o.name + ": " + o.GetComponent<MeshRenderer>().material?.name);
+                Console.WriteLine(o.name + ": " + o.GetComponent<MeshRenderer>().material.name);
             }
         }
     }

@@ -33,7 +33,6 @@ namespace UnityEngine.UI
         // 0 puts the content's left edge at the viewport's, 1 its right edge at the viewport's.
         public float horizontalNormalizedPosition
         {
-            get => -this.content.anchoredPosition.x / this.scrollWidth;
             set
             {
                 this.content.anchoredPosition = new Vector2(-value * this.scrollWidth, this.content.anchoredPosition.y);
