@@ -78,7 +78,7 @@ public class CustomLocalizer : MonoBehaviour
 
         if (country == "pt")
         {
-            loc = locale == "pt-BR" ? Language.PT_BR: Language.PT;
+            loc = locale.Replace('_', '-') == "pt-BR" ? Language.PT_BR: Language.PT;
         }
 
         this.currentLang = loc;

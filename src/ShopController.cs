@@ -138,8 +138,9 @@ public class ShopController : MonoBehaviour
         if(contentType == ShopContentType.TILES)
             transform.GetChild(1).GetComponent<Text>().text = (coreLink.localizer.GetLocalizedString("words_collected")).ToUpper() +": " + coreLink.wordsCollected;
 
-        // The offset is divided by the full content width. With the numbers above, -700 gives 0.7.
-        OnScroll(new Vector2(Math.Abs(newAncX) / childWidth, 0));
+        // The offset is divided by the scrollable range, content less viewport, taken as at least 1
+        // so that content that just fits gives 0. With the numbers above, -700 gives 1.
+        OnScroll(new Vector2(Math.Abs(newAncX) / Math.Max(childWidth - parentWidth, 1f), 0));
 
     }
 
