@@ -9,11 +9,11 @@ public class CustomButton : MonoBehaviour
     public UnityEvent onClickCallback;
     public UnityEvent onDownCallback;
 
-    private bool dirty = false;
+    private bool pressed = false;
 
     private float flashTime = 0;
     private bool flashing = false;
-    private float frequency = 10;
+    private float flashInterval = 10;
 
     public Color defaultColor = Color.white;
     public Color flashColor = Color.red;
@@ -26,7 +26,7 @@ public class CustomButton : MonoBehaviour
 
             if (flashTime <= 0)
             {
-                flashTime = frequency;
+                flashTime = flashInterval;
                 
                 if (GetComponent<Image> ().color == defaultColor)
                 {
@@ -45,7 +45,7 @@ public class CustomButton : MonoBehaviour
         return flashing;
     }
 
-    public void startFlash(float f)
+    public void startFlash(float interval)
     {
         if (flashing)
         {
@@ -53,7 +53,7 @@ public class CustomButton : MonoBehaviour
         }
 
         flashing = true;
-        frequency = f;
+        flashInterval = interval;
         flashTime = 0;
     }
 
@@ -80,7 +80,7 @@ public class CustomButton : MonoBehaviour
             return;
         }
 
-        dirty = true;
+        pressed = true;
 
         this.reactButtonDown();
 
@@ -97,7 +97,7 @@ public class CustomButton : MonoBehaviour
             return;
         }
 
-        if (dirty)
+        if (pressed)
         {
             this.reactButtonUp();
         }
@@ -110,7 +110,7 @@ public class CustomButton : MonoBehaviour
             return;
         }
 
-        if (dirty)
+        if (pressed)
         {
             this.reactButtonDown();
         }
@@ -123,7 +123,7 @@ public class CustomButton : MonoBehaviour
             return;
         }
 
-        dirty = false;
+        pressed = false;
 
         this.reactButtonUp();
 
