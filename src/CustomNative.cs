@@ -8,14 +8,14 @@ public class CustomNative
         bool installed = false;
 
         #if UNITY_ANDROID
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-        AndroidJavaObject pm = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         AndroidJavaObject launchIntent = null;
         try
         {
-            launchIntent = pm.Call<AndroidJavaObject>("getLaunchIntentForPackage", bundle);
+            launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", bundle);
 
             installed = launchIntent != null;
         }
@@ -31,11 +31,11 @@ public class CustomNative
     {
         string locale = "en-US";
         #if UNITY_ANDROID
-        AndroidJavaClass cls_Local = new AndroidJavaClass("java/util/Locale");
+        AndroidJavaClass localeClass = new AndroidJavaClass("java/util/Locale");
 
-        AndroidJavaObject obj_Local = cls_Local.CallStatic<AndroidJavaObject>("getDefault");
+        AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject>("getDefault");
 
-        locale = obj_Local.Call<string>("toString");
+        locale = defaultLocale.Call<string>("toString");
         #endif
 
         return locale;
