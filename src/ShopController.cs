@@ -54,19 +54,19 @@ public class ShopController : MonoBehaviour
 
         // The first child's width stands for every item's width. InitWith must have set content
         // first.
-        RectTransform mask = content.transform as RectTransform;
-        float parentWidth = (mask.parent as RectTransform).rect.width;
-        float childWidth = (mask.GetChild(0) as RectTransform).rect.width;
+        RectTransform contentRect = content.transform as RectTransform;
+        float parentWidth = (contentRect.parent as RectTransform).rect.width;
+        float childWidth = (contentRect.GetChild(0) as RectTransform).rect.width;
 
-        for(int i = 0 ; i < mask.childCount ; i ++)
+        for(int i = 0 ; i < contentRect.childCount ; i ++)
         {
-            RectTransform itemTransform = mask.GetChild(i) as RectTransform;
+            RectTransform itemTransform = contentRect.GetChild(i) as RectTransform;
 
             // An item stays active only while it is within one item width of the viewport on
             // either side. Everything further out is switched off.
             if( 
-                (itemTransform.anchoredPosition.x + (mask.anchoredPosition.x)) > parentWidth + childWidth ||
-                (itemTransform.anchoredPosition.x + (mask.anchoredPosition.x)) < -childWidth
+                (itemTransform.anchoredPosition.x + (contentRect.anchoredPosition.x)) > parentWidth + childWidth ||
+                (itemTransform.anchoredPosition.x + (contentRect.anchoredPosition.x)) < -childWidth
                 )
             {
                 if(itemTransform.gameObject.activeSelf)
@@ -94,8 +94,7 @@ public class ShopController : MonoBehaviour
         {
             if(item.name == itemName)
             {
-                Vector2 q = (item.GetComponent<RectTransform>()).anchoredPosition;
-                itemPosition = q.x;
+                itemPosition = item.GetComponent<RectTransform>().anchoredPosition.x;
             }
 
             if(item.name != randomItemName)
@@ -108,7 +107,7 @@ public class ShopController : MonoBehaviour
                  item.GetChild(0).gameObject.SetActive(itemLocked);
                  item.GetChild(1).gameObject.SetActive(!itemLocked);   
 
-                 item.GetChild(1).gameObject.transform.localPosition = new Vector3(0,0, ( itemLocked ? 55 : 0));
+                 item.GetChild(1).localPosition = new Vector3(0,0, ( itemLocked ? 55 : 0));
             }
         }
 
