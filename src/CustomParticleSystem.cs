@@ -8,11 +8,6 @@ public class CustomParticleSystem : MonoBehaviour
 
 	private int liveCount = 0;
 
-    public CustomParticleSystem()
-    {
-        
-    }
-
 	void Start () 
 	{
 		ps = GetComponent<ParticleSystem>();
@@ -22,13 +17,13 @@ public class CustomParticleSystem : MonoBehaviour
 	{
 		if (ps.IsAlive())
 		{
-			int i = ps.particleCount;
-			if (i < liveCount && i % 2 == 0)
+			int count = ps.particleCount;
+			if (count < liveCount && count % 2 == 0)
 			{
                 this.soundManager.PlaySound(CustomSoundEntry.RUBY_COLLECT);
 			}
 
-			liveCount = i;
+			liveCount = count;
 		}
 	}
 }

@@ -52,11 +52,11 @@ public class CustomSoundManager : MonoBehaviour
             this.pianoStep = 0;
         }
 
-        int k = this.songs[(int)songId][this.pianoStep] - 1;
+        int note = this.songs[(int)songId][this.pianoStep] - 1;
 
-        if (k >= 0)
+        if (note >= 0)
         {
-            this.sourceDefault.PlayOneShot(this.pianoSounds[k]);
+            this.sourceDefault.PlayOneShot(this.pianoSounds[note]);
         }
 
         this.pianoStep ++;
